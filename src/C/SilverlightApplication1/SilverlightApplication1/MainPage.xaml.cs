@@ -1,0 +1,76 @@
+using System;
+using System.Collections;
+using System.Windows;
+using System.Windows.Controls;
+using Telerik.Windows;
+using Telerik.Windows.Controls;
+
+namespace SilverlightApplication1
+{
+    public partial class MainPage : UserControl
+    {
+        public MainPage()
+        {
+            InitializeComponent();
+            this.AddHandler(RadTreeViewItem.CheckedEvent, new EventHandler<Telerik.Windows.RadRoutedEventArgs>(this.treeViewItem_Checked), false);
+        }
+
+        /// <summary>
+        /// Member items have no children, so load on demand is switched off for them.
+        /// </summary>
+        private void treeView1_ItemPrepared(object sender, RadTreeViewItemPreparedEventArgs e)
+        {
+            RadTreeViewItem container = e.PreparedItem as RadTreeViewItem;
+            if (container.Item is Member)
+            {
+                container.IsLoadOnDemandEnabled = false;
+            }
+        }
+
+        /// <summary>
+        /// When a Family item is checked it triggers a call for LoadChildren
+        /// </summary>
+        private void treeViewItem_Checked(object sender, RadRoutedEventArgs e)
+        {
+            var treeViewItem = e.OriginalSource as RadTreeViewItem;
+
+            if (treeViewItem.DataContext is Family)
+            {
+                Family m_family = treeViewItem.DataContext as Family;
+                if (m_family.Members.Count == 0)
+                {
+                    m_family.LoadChildren();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Lists the names of all checked families and members.
+        /// </summary>
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            var families = treeView1.ItemsSource as IList;
+            string myResult = "";
+            foreach (Family m in families)
+            {
+                if (m.IsChecked)
+                {
+                    myResult += String.Format("{0}, ", m.Name);
+                }
+                foreach (Member mem in m.Members)
+                {
+                    if (mem.IsChecked)
+                    {
+                        myResult += String.Format("{0}, ", mem.Name);
+                    }
+                }
+            }
+            checkedItemsResult.Text = myResult;
+        }
+
+        private void treeView1_LoadOnDemand(object sender, RadRoutedEventArgs e)
+        {
+            
+        }
+    }
+}

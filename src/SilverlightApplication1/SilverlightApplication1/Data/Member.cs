@@ -1,0 +1,9 @@
+namespace SilverlightApplication1
+{
+    public class Member : BaseItem
+    {
+        public Member()
+        {
+        }
+    } 
+}
