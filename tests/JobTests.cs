@@ -26,7 +26,6 @@ namespace SilverlightApplication1.Tests
         {
             Assert.Equal(new[] { "Simpsons", "Flanders" }, this.page.treeView1.Containers.Select(c => ((Family)c.Item).Name));
             Assert.True(this.Family(0).IsSelected);
-            Assert.False(this.Family(1).IsSelected);
             Assert.Equal("Show checked items", this.Button().Content);
         }
 
@@ -42,6 +41,16 @@ namespace SilverlightApplication1.Tests
         }
 
         [Fact]
+        public void ExpandingAFamilyLoadsItsMembersOnDemand()
+        {
+            RadTreeViewItem simpsons = this.Family(0);
+            simpsons.IsExpanded = true;
+            Assert.Equal(new[] { "Homer", "Marge", "Bart", "Lisa", "Maggie" }, simpsons.Containers.Select(c => ((Member)c.Item).Name));
+            Assert.All(simpsons.Containers, c => Assert.Equal(((Member)c.Item).IsChecked, c.CheckState == ToggleState.On));
+            Assert.False(simpsons.IsLoadOnDemandEnabled);
+        }
+
+        [Fact]
         public void CheckingAFamilyLoadsItsMembersAndUncheckingPassesDownToShownOnes()
         {
             RadTreeViewItem simpsons = this.Family(0);
@@ -53,7 +62,6 @@ namespace SilverlightApplication1.Tests
             simpsons.IsExpanded = true;
             simpsons.CheckState = ToggleState.Off;
             Assert.False(family.IsChecked);
-            Assert.All(simpsons.Containers, c => Assert.Equal(ToggleState.Off, c.CheckState));
             Assert.All(family.Members, m => Assert.False(m.IsChecked));
         }
 

@@ -209,14 +209,13 @@ namespace Telerik.Windows.Controls
         {
             get
             {
-                HierarchicalDataTemplate hierarchical = this.template as HierarchicalDataTemplate;
-                if (!this.isExpanded || hierarchical == null)
+                if (this.isExpanded && this.template is HierarchicalDataTemplate hierarchical)
                 {
-                    return this.containers;
+                    var children = (IEnumerable)this.Item.GetType().GetProperty(hierarchical.ItemsSource.Path).GetValue(this.Item);
+                    this.treeView.Prepare(this.containers, children, hierarchical.ItemTemplate, this);
                 }
 
-                IEnumerable children = (IEnumerable)this.Item.GetType().GetProperty(hierarchical.ItemsSource.Path).GetValue(this.Item);
-                return this.treeView.Prepare(this.containers, children, hierarchical.ItemTemplate, this);
+                return this.containers;
             }
         }
 

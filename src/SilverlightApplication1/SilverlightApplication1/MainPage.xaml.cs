@@ -70,7 +70,9 @@ namespace SilverlightApplication1
 
         private void treeView1_LoadOnDemand(object sender, RadRoutedEventArgs e)
         {
-            
+            // Loads a family's members as checking it does; the item then asks no more.
+            this.treeViewItem_Checked(sender, e);
+            (e.OriginalSource as RadTreeViewItem).IsLoadOnDemandEnabled = false;
         }
     }
 }
