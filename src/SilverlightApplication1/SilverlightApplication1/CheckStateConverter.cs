@@ -15,8 +15,8 @@ namespace SilverlightApplication1
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            bool control = (bool)value;
-            if (control)
+            bool isChecked = (bool)value;
+            if (isChecked)
             {
                 return ToggleState.On;
             }
@@ -28,9 +28,9 @@ namespace SilverlightApplication1
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            ToggleState control = (ToggleState)value;
+            ToggleState state = (ToggleState)value;
 
-            if (control == ToggleState.On)
+            if (state == ToggleState.On)
             {
                 return true;
             }

@@ -36,10 +36,10 @@ namespace SilverlightApplication1
 
             if (treeViewItem.DataContext is Family)
             {
-                Family m_family = treeViewItem.DataContext as Family;
-                if (m_family.Members.Count == 0)
+                Family family = treeViewItem.DataContext as Family;
+                if (family.Members.Count == 0)
                 {
-                    m_family.LoadChildren();
+                    family.LoadChildren();
                 }
             }
         }
@@ -51,17 +51,17 @@ namespace SilverlightApplication1
         {
             var families = treeView1.ItemsSource as IList;
             string myResult = "";
-            foreach (Family m in families)
+            foreach (Family family in families)
             {
-                if (m.IsChecked)
+                if (family.IsChecked)
                 {
-                    myResult += String.Format("{0}, ", m.Name);
+                    myResult += String.Format("{0}, ", family.Name);
                 }
-                foreach (Member mem in m.Members)
+                foreach (Member member in family.Members)
                 {
-                    if (mem.IsChecked)
+                    if (member.IsChecked)
                     {
-                        myResult += String.Format("{0}, ", mem.Name);
+                        myResult += String.Format("{0}, ", member.Name);
                     }
                 }
             }
