@@ -69,7 +69,7 @@ namespace SilverlightApplication1
             }
         }
 
-        #region INotificationProperty implementation
+        #region INotifyPropertyChanged implementation
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>

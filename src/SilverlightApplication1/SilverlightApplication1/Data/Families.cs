@@ -9,7 +9,7 @@ namespace SilverlightApplication1
             Family simpsons = new Simpsons() {Name = "Simpsons", IsChecked = false, IsSelected = true };
             this.Add(simpsons);
 
-            Family flanders = new Flanders() { Name = "Flanders", IsChecked = false, IsSelected = false }; ;
+            Family flanders = new Flanders() { Name = "Flanders", IsChecked = false, IsSelected = false };
             this.Add(flanders);
         }
     }
