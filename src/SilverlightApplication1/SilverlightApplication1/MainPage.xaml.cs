@@ -20,7 +20,7 @@ namespace SilverlightApplication1
         /// </summary>
         private void treeView1_ItemPrepared(object sender, RadTreeViewItemPreparedEventArgs e)
         {
-            RadTreeViewItem container = e.PreparedItem as RadTreeViewItem;
+            RadTreeViewItem container = e.PreparedItem;
             if (container.Item is Member)
             {
                 container.IsLoadOnDemandEnabled = false;
