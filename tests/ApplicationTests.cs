@@ -10,11 +10,11 @@ using Xunit;
 namespace SilverlightApplication1.Tests
 {
     // The jobs of ../shared/jobs.md, each on an application started as the plug-in starts it.
-    public class JobTests
+    public class ApplicationTests
     {
         private readonly MainPage page;
 
-        public JobTests()
+        public ApplicationTests()
         {
             var app = new App();
             app.Start();
